@@ -1,5 +1,5 @@
 // Stand-in for the Silverlight runtime and its browser page: only what this application uses,
-// and the host's Application.Start and Dispatcher.Run.
+// and the host's Start and Run.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -26,7 +26,6 @@ namespace System.Windows
         public object FindName(string name) => Names.GetValueOrDefault(name);
     }
 
-    // Nothing renders here, so a template builds no content.
     public class DataTemplate { }
 
     public class StartupEventArgs : EventArgs { }

@@ -1,5 +1,5 @@
 // Stand-in for the Telerik grid and its drag and drop manager: only what this application uses,
-// and the host's drag gesture, RadDragAndDropManager.Drag.
+// and the host's drag gesture.
 using System;
 using System.Collections;
 using System.Runtime.CompilerServices;
