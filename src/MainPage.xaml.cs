@@ -59,8 +59,12 @@ namespace SilverlightApplication11
                 if (rowIndex != null)
                 {
                     int dropIndex = customers.IndexOf((Person)rowIndex.DataContext);
-                    // Insert places the item before the target row. The source copy stays in the
-                    // list until OnDragInfo removes it on DragComplete.
+                    // Insert places the item before the target row. A source copy below it is
+                    // removed here, one above it by OnDragInfo on DragComplete.
+                    if (customers.IndexOf(customer) > dropIndex)
+                    {
+                        customers.Remove(customer);
+                    }
                     customers.Insert(dropIndex, customer);
                 }
             }
@@ -88,8 +92,8 @@ namespace SilverlightApplication11
             // check for this because thus event is fired many times
             if (e.Options.Status == DragStatus.DragComplete)
             {
-                // Contains guards against a payload that is null or no longer in the list.
-                if (customer != null && customers.Contains(customer))
+                // Only a payload that the drop left in the list twice is removed: the source copy.
+                if (customer != null && customers.Count(c => c == customer) > 1)
                 {
                     customers.Remove(customer);
                 }

@@ -43,13 +43,16 @@ public class AppTests
     }
 
     [Fact]
-    public void DraggedRowGoesBeforeTheRowReleasedOnWithAGreenCue()
+    public void DraggedRowGoesBeforeTheRowReleasedOnDownOrUpWithAGreenCue()
     {
         Drag(70, 150);
-
         Assert.Equal(new[] { 1, 2, 4, 5, 6, 3, 7, 8 }, Rows.Take(8).Select(p => p.Age));
-        Assert.Equal(100, Rows.Count);
-        Assert.Equal(Colors.Green, Assert.Single(cues));
+        Drag(170, 50);
+        Drag(30, 30);
+
+        Assert.Equal(new[] { 1, 8, 2, 4, 5, 6, 3, 7, 9 }, Rows.Take(9).Select(p => p.Age));
+        Assert.Equal(Enumerable.Range(1, 100), Rows.Select(p => p.Age).Order());
+        Assert.Equal(Enumerable.Repeat(Colors.Green, 3), cues);
     }
 
     [Fact]
