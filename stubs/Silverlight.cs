@@ -50,7 +50,7 @@ namespace System.Windows
         public static Application Current { get; private set; }
         public UIElement RootVisual { get; set; }
         public event EventHandler<StartupEventArgs> Startup;
-        public event EventHandler Exit;
+        public event EventHandler Exit { add { } remove { } }
         public event EventHandler<ApplicationUnhandledExceptionEventArgs> UnhandledException;
 
         public void Start()
