@@ -55,10 +55,10 @@ namespace SilverlightApplication11
             {
                 // The target is the row under the current pointer, not the row where the drag
                 // began.
-                GridViewRow rowIndex = e.GetElement<GridViewRow>(e.Options.CurrentDragPoint);
-                if (rowIndex != null)
+                GridViewRow row = e.GetElement<GridViewRow>(e.Options.CurrentDragPoint);
+                if (row != null)
                 {
-                    int dropIndex = customers.IndexOf((Person)rowIndex.DataContext);
+                    int dropIndex = customers.IndexOf((Person)row.DataContext);
                     // Insert places the item before the target row. A source copy below it is
                     // removed here, one above it by OnDragInfo on DragComplete.
                     if (customers.IndexOf(customer) > dropIndex)
@@ -75,13 +75,13 @@ namespace SilverlightApplication11
         {
             RadGridView grid = e.Options.Destination as RadGridView;
             Person customer = e.Options.Payload as Person;
-            GridViewRow rowIndex = null;
+            GridViewRow row = null;
             if (grid != null)
             {
-                rowIndex = e.GetElement<GridViewRow>(e.Options.CurrentDragPoint);
+                row = e.GetElement<GridViewRow>(e.Options.CurrentDragPoint);
             }
             // A drop is allowed only over a grid row, with a Person payload.
-            e.QueryResult = customer != null && grid != null && rowIndex != null;
+            e.QueryResult = customer != null && grid != null && row != null;
         }
 
         private void OnDragInfo(object sender, DragDropEventArgs e)
