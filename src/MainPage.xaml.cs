@@ -113,12 +113,12 @@ namespace SilverlightApplication11
                         // The payload is the selected item rather than the row under the click. It
                         // assumes that pressing on the row has already selected it.
                         e.Options.Payload = this.ExampleGrid.SelectedItem;
-                        ContentControl dataContext = new ContentControl();
+                        ContentControl cue = new ContentControl();
                         // The cue shows the dragged Person through PersonDragTemplate, which is
                         // taken from this page's resources.
-                        dataContext.ContentTemplate = this.Resources["PersonDragTemplate"] as DataTemplate;
-                        dataContext.Content = this.ExampleGrid.SelectedItem;
-                        e.Options.DragCue = dataContext;
+                        cue.ContentTemplate = this.Resources["PersonDragTemplate"] as DataTemplate;
+                        cue.Content = this.ExampleGrid.SelectedItem;
+                        e.Options.DragCue = cue;
                         e.Options.ArrowCue = RadDragAndDropManager.GenerateArrowCue();
                     }
                     break;
